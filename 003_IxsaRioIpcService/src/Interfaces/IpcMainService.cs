@@ -1,0 +1,11 @@
+using System;
+
+namespace IxsaRio.IpcService.Interfaces
+{
+    public interface IpcMainService
+    {
+        event EventHandler<IpcMessage> SendMessageEvent;
+
+        void Send(IpcMessage msg);
+    }
+}
