@@ -1,6 +1,5 @@
 using IxsaRio.Basic.Extensions;
 using IxsaRio.Model.Services;
-using Infrastructure.InterfaceExtension;
 namespace IxsaRio.Model
 {
     [Mono.Addins.Extension(typeof(IoCModule))]

@@ -1,0 +1,4 @@
+using Mono.Addins;
+
+[assembly: Addin("IxsaRio.Net", "1.0")]
+[assembly: AddinDependency("IxsaRio.Basic", "1.0")]
