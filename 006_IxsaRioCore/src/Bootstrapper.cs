@@ -1,7 +1,8 @@
 /*
  * Stylet bootstrapper whose root view model is the login window. Before the standard IoC setup
  * runs, it adds the assembly of every bridge view model type so StyletIoC scans it, then adds any
- * modules the module manager returns.
+ * modules the module manager returns. Options, network settings and add-ins start before the
+ * container is built; the container then backs IoC.
  */
 using IxsaRio.Core.Extension;
 using IxsaRio.Core.ViewModel;
@@ -13,6 +14,11 @@ namespace IxsaRio.Core
 {
     public class Bootstrapper : Stylet.Bootstrapper<LoginWindowViewModel>
     {
+        protected override void OnStart()
+        {
+            Starter.StartBeforeInitialize();
+        }
+
         protected override void ConfigureIoC(IStyletIoCBuilder builder)
         {
             foreach (IViewModel item in ViewModelManager.Instance.GetBridgeServices())
@@ -21,6 +27,12 @@ namespace IxsaRio.Core
             }
             IoCModuleManager.Instance.GetModules()?.ForEach(builder.AddModule);
             base.ConfigureIoC(builder);
+        }
+
+        protected override void Configure()
+        {
+            Basic.IoC.Container = Container;
+            Starter.StartAfterInitialize();
         }
     }
 }

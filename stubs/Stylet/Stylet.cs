@@ -37,7 +37,7 @@ namespace Stylet
 
     public class Screen : PropertyChangedBase
     {
-        private Window _window;
+        private object _window;
         private bool _isDialog;
 
         public string DisplayName { get; set; }
@@ -57,12 +57,12 @@ namespace Stylet
 
         public virtual void RequestClose(bool? dialogResult = null)
         {
-            if (_window == null)
+            if (!(_window is Window window))
                 return;
             if (_isDialog && dialogResult != null)
-                _window.DialogResult = dialogResult;
+                window.DialogResult = dialogResult;
             else
-                _window.Close();
+                window.Close();
         }
     }
 

@@ -38,7 +38,7 @@ namespace IxsaRio.Core.Server
         {
             if (logLevel <= 0)
                 return;
-            Console.WriteLine();
+            Console.WriteLine(message);
         }
 
         public void ReportError(string message, Exception exception)

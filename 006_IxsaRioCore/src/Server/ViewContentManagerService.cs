@@ -67,17 +67,17 @@ namespace IxsaRio.Core.Server
                 if (item != null)
                 {
                     _container.Items.Remove(item);
-                    item = new TabItem()
-                    {
-                        Tag = view,
-                        Header = view.DisplayName,
-                        Content = view.GetContent(),
-                        IsSelected = true,
-                        Visibility = visibility,
-                        Width = 200,
-                    };
-                    _container.Items.Add(item);
                 }
+                item = new TabItem()
+                {
+                    Tag = view,
+                    Header = view.DisplayName,
+                    Content = view.GetContent(),
+                    IsSelected = true,
+                    Visibility = visibility,
+                    Width = 200,
+                };
+                _container.Items.Add(item);
 
                 if (_currentView != null && _currentView != view)
                 {

@@ -1,4 +1,3 @@
-using AutoUpdater.Enumeration;
 using AutoUpdater.Models;
 using AutoUpdater.Services;
 using IxsaRio.Basic;
@@ -13,7 +12,6 @@ using IxsaRio.Net.Interface;
 using IxsaRio.Net.Protocols.Plugins;
 using IxsaRio.Net.Routes;
 using Infrastructure;
-using Infrastructure.Models.OpenService;
 using Infrastructure.Models.Responses.OpenService;
 using Infrastructure.Services.OpenService;
 using Infrastructure.Services.OpenService.Interface;
@@ -214,7 +212,7 @@ namespace IxsaRio.Core.ViewModel
             });
 
             var loginOpenResponse = await Basic.IoC.Get<IOpenService>().OpenPostAsync<UserLoginOpenResponse>(ApiRoutes.OpenLogin, JsonConvert.SerializeObject(request));
-            Basic.IoC.Get<IServiceExecute>().Reset(loginOpenResponse.Data.Token);
+            Basic.IoC.Get<IServiceExecute>().Reset(loginOpenResponse.Data?.Token);
             //请求菜单访问权限 请求播报任务权限 开通的插件权限
             var menuAccessResponse = await Basic.IoC.Get<IServiceExecute>().ExecuteAsyncTry<GetMenuAccessResponse>(new GetMenuAccessService()) ?? new GetMenuAccessResponse()
             {
@@ -236,7 +234,7 @@ namespace IxsaRio.Core.ViewModel
                     //保存账户
                     SaveUserInfo();
                     //插件初始化
-                    JSBridgeExtension.JSbridgeManager.Instance.PluginInitialize();
+                    Basic.Extensions.JSBridgeExtension.JSbridgeManager.Instance.PluginInitialize();
                 });
 
                 ShowMainWindow();

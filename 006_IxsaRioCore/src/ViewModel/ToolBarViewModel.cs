@@ -1,4 +1,3 @@
-using AutoUpdater.Enumeration;
 using AutoUpdater.Services;
 using IxsaRio.Basic;
 using IxsaRio.Basic.Extensions;
