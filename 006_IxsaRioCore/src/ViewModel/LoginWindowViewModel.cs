@@ -362,6 +362,7 @@ namespace IxsaRio.Core.ViewModel
         private void Initialize()
         {
             globalConfigService.Initialize(Basic.Option.ConfigPath);
+            VersionInfo = Basic.Option.Version;
             AccountInfo = globalConfigService.GetValue<HistoryLoginAccount>(HistoryAccountKey) ?? new HistoryLoginAccount();
             SetAccount(AccountInfo.LastAccount);
         }
