@@ -34,7 +34,7 @@ namespace CollectDAL.DAL
             foreach (var item in list)
             {
                 //查询是否存在 如果不存在 新增
-                var data = GetSiteCategoryIdData(item.SiteCategoryId, item.Country, item.PlatformId);
+                var data = GetSiteCategoryIdData(item.RelationCategoryId, item.Country, item.PlatformId);
                 if (data == null)
                 {
                     lists.Add(item);
