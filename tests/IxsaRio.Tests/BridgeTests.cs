@@ -3,14 +3,17 @@ using IxsaRio.Basic.Extensions.JSBridgeExtension;
 using IxsaRio.CommonModule.Extension;
 using IxsaRio.Core.JsBridgeServices;
 using IxsaRio.Model.DBModels;
+using IxsaRio.Model.Models.Buyer;
 using IxsaRio.Model.Services;
 using Newtonsoft.Json.Linq;
 using Proxy.Model;
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Net;
+using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace IxsaRio.Tests
@@ -36,7 +39,12 @@ namespace IxsaRio.Tests
             Assert.False(util.checkVersion("1.9.9"));
             Assert.False(util.checkVersion("2.0.0"));
 
+            // Mono's System.Web puts its own configuration system in place on first use, which hides
+            // the tests' App.config from everything after it: put the client one back.
+            var configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            var clientConfigSystem = configSystem?.GetValue(null);
             Assert.Equal("%d6%d0%ce%c4", util.stringGetEncodingGbk("中文"));
+            configSystem?.SetValue(null, clientConfigSystem);
             var cookies = util.stringToCookies("sid=abc; token=x=1");
             Assert.Equal(new[] { "sid", "token" }, cookies.Select(c => c.Name));
             Assert.Equal("x=1", cookies[1].Value);
@@ -54,6 +62,36 @@ namespace IxsaRio.Tests
         }
 
         [Fact]
+        public async Task BaseUtilAsksThePlatformsWithTheAccountsLoginCookies()
+        {
+            var util = Bridge<BaseUtilBridgeService>();
+            var buyer = new ShotOrderAccount { login_info = "[{\"Name\":\"_tb_token_\",\"Value\":\"e3f1a9b7\"},{\"Name\":\"cookie2\",\"Value\":\"1c9d0f4a2e\"}]" };
+            Assert.Equal("YT7001234567890", (await util.getLogisticByOrderIdAsync(buyer, "3300112233445566")).MailNo);
+
+            var stranger = new ShotOrderAccount { login_info = "[{\"Name\":\"pt_key\",\"Value\":\"unknown\"}]" };
+            Assert.Equal("not logged in", (await util.getJxLogisticByOrderIdAsync(stranger, "251234567890")).Message);
+            await util.aliBaBaRefreshPersonCenterAsync(new ShotOrderAccount { login_info = "[{\"Name\":\"cookie2\",\"Value\":\"7a1b2c3d4e\"},{\"Name\":\"_csrf_token\",\"Value\":\"1718000000000\"}]" });
+        }
+
+        [Fact]
+        public async Task CloudLogDeliversLogsAndStatisticsToTheirRecorders()
+        {
+            var cloudLog = Bridge<CloudLogBridgeService>();
+            cloudLog.Initialize();
+            var mall = "mall-" + Guid.NewGuid();
+            cloudLog.upLoadWebNewGoodFail("ori-1", "goods-1", mall, "price too low");
+            cloudLog.UploadGoodsStatistic(mall, 2, 8, "800001", 1);
+
+            var log = (await NetTests.WaitFor("cloud-log", all => all.Any(r => ((string)r["note"]).Contains(mall)))).First(r => ((string)r["note"]).Contains(mall));
+            Assert.Equal("web_good_fail_damai", (string)log["type"]);
+            Assert.Equal("发布失败:price too low", (string)log["message"]);
+            var statistic = (await NetTests.WaitFor("statistic", all => all.Any(r => (string)r["data"]["PlatformMallId"] == mall))).First(r => (string)r["data"]["PlatformMallId"] == mall);
+            Assert.Equal("goods", (string)statistic["kind"]);
+            Assert.Equal("test-open-client-id", (string)statistic["clientId"]);
+            Assert.Equal(8, (int)statistic["data"]["GoodsPlatform"]);
+        }
+
+        [Fact]
         public void CommodityCallsClientMethodsByNameWithTextNumberAndJsonArguments()
         {
             var commodity = Bridge<CommodityBridgeService>();
@@ -68,23 +106,23 @@ namespace IxsaRio.Tests
         }
 
         [Fact]
-        public void CollectSearchesTheCatalogueAndAnswersErrorsAsAPlatform()
+        public async Task CollectSearchesTheCatalogueAndAnswersErrorsAsAPlatform()
         {
             var collect = Bridge<CollectBridgeService>();
-            Assert.Equal("600001", (string)JObject.Parse(collect.QuerySpuByKeyworld(2, "{\"Keyword\":\"thermos\"}").Result)["Data"][0]["GoodsId"]);
-            Assert.Equal(404, (int)JObject.Parse(collect.QuerySpuByKeyworld(8, "{\"Keyword\":\"cup\"}").Result)["Code"]);
-            Assert.Equal(201, (int)JObject.Parse(collect.QuerySpuByKeyworld(2, "not json").Result)["Code"]);
+            Assert.Equal("600001", (string)JObject.Parse(await collect.QuerySpuByKeyworld(2, "{\"Keyword\":\"thermos\"}"))["Data"][0]["GoodsId"]);
+            Assert.Equal(404, (int)JObject.Parse(await collect.QuerySpuByKeyworld(8, "{\"Keyword\":\"cup\"}"))["Code"]);
+            Assert.Equal(201, (int)JObject.Parse(await collect.QuerySpuByKeyworld(2, "not json"))["Code"]);
 
-            var image = collect.QueryImageByAliMaMa(new InfiniteAlimamaByImageReq { ImageUrl = "http://img/a/CUP-750.jpg?w=1" }).Result;
+            var image = await collect.QueryImageByAliMaMa(new InfiniteAlimamaByImageReq { ImageUrl = "http://img/a/CUP-750.jpg?w=1" });
             Assert.Equal("600001", (string)JObject.Parse(image)["Data"][0]["GoodsId"]);
-            Assert.Equal("Bluetooth Earphones", (string)JObject.Parse(collect.QueryDetailById(4, "700001").Result)["Data"]["Title"]);
-            Assert.Equal(404, (int)JObject.Parse(collect.QueryDetailById(4, "710001").Result)["Code"]);
-            Assert.Equal("jx-711", (string)JObject.Parse(collect.QueryMixDetailById(10, "710001").Result)["Data"]["Mall"]["MallId"]);
+            Assert.Equal("Bluetooth Earphones", (string)JObject.Parse(await collect.QueryDetailById(4, "700001"))["Data"]["Title"]);
+            Assert.Equal(404, (int)JObject.Parse(await collect.QueryDetailById(4, "710001"))["Code"]);
+            Assert.Equal("jx-711", (string)JObject.Parse(await collect.QueryMixDetailById(10, "710001"))["Data"]["Mall"]["MallId"]);
 
             var called = JObject.Parse(collect.callFunction("GetGoodsGoodsDataById", "14", "900001"));
             Assert.Equal("Phone Holder Stand", (string)called["Result"]["Data"]["Title"]);
             Assert.Equal(201, (int)JObject.Parse(collect.callFunction("NoSuchMethod"))["Code"]);
-            Assert.Equal("ali-801", collect.getMallByLink("https://shop-801.1688.example.com/page/index.htm").Result.MallId);
+            Assert.Equal("ali-801", (await collect.getMallByLink("https://shop-801.1688.example.com/page/index.htm")).MallId);
         }
 
         [Fact]

@@ -154,13 +154,13 @@ namespace IxsaRio.Tests
             return account;
         }
 
-        private static async Task<JArray> Records(string kind)
+        internal static async Task<JArray> Records(string kind)
         {
             using (var web = new WebClient { Encoding = Encoding.UTF8 })
                 return JArray.Parse(await web.DownloadStringTaskAsync(new Uri(new Uri(NetworkConfig.ApiServer), "/records/" + kind)));
         }
 
-        private static async Task<JArray> WaitFor(string kind, Func<JArray, bool> done)
+        internal static async Task<JArray> WaitFor(string kind, Func<JArray, bool> done)
         {
             for (var i = 0; i < 50; i++)
             {
