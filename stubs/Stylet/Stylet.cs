@@ -6,7 +6,6 @@
  */
 using StyletIoC;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq.Expressions;
@@ -39,8 +38,6 @@ namespace Stylet
     {
         private object _window;
         private bool _isDialog;
-
-        public string DisplayName { get; set; }
 
         internal void AttachView(FrameworkElement view, bool isDialog = false)
         {
@@ -108,9 +105,6 @@ namespace Stylet
 
     public class BindableCollection<T> : ObservableCollection<T>
     {
-        public BindableCollection() { }
-
-        public BindableCollection(IEnumerable<T> collection) : base(collection) { }
     }
 
     public abstract class Bootstrapper<TRootViewModel> where TRootViewModel : class

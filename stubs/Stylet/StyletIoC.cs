@@ -35,7 +35,7 @@ namespace StyletIoC
 
     public interface IStyletIoCBuilder
     {
-        List<Assembly> Assemblies { get; set; }
+        List<Assembly> Assemblies { get; }
         IBindTo Bind<TService>();
         void AddModule(StyletIoCModule module);
         IContainer BuildContainer();
@@ -91,7 +91,7 @@ namespace StyletIoC
     {
         internal readonly List<Binding> Bindings = new List<Binding>();
 
-        public List<Assembly> Assemblies { get; set; } = new List<Assembly>();
+        public List<Assembly> Assemblies { get; } = new List<Assembly>();
 
         public IBindTo Bind<TService>()
         {

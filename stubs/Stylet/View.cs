@@ -61,8 +61,6 @@ namespace Stylet
     /// </summary>
     public class ActionExtension : MarkupExtension
     {
-        public ActionExtension() { }
-
         public ActionExtension(string method)
         {
             Method = method;
@@ -80,8 +78,6 @@ namespace Stylet
                     return new ActionCommand(() => Find(element), Method);
                 case EventInfo eventInfo:
                     return Handler(eventInfo.EventHandlerType, element);
-                case MethodInfo adder:
-                    return Handler(adder.GetParameters()[1].ParameterType, element);
                 default:
                     return this;
             }

@@ -1,5 +1,5 @@
 /*
- * Code-behind for an empty dialog window; it only loads the XAML, which holds a bare grid.
+ * Code-behind for the dialog window; it only loads the XAML, which shows the view model's content.
  */
 using System.Windows;
 

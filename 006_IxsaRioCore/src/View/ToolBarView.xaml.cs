@@ -1,6 +1,6 @@
 /*
- * Code-behind for the toolbar control, which holds a single button; the constructor only loads the
- * XAML and attaches no handlers.
+ * Code-behind for the toolbar control, whose buttons call the view model's commands; the constructor
+ * only loads the XAML and attaches no handlers.
  */
 using IxsaRio.Basic.Extensions;
 using IxsaRio.Basic.Utils;
