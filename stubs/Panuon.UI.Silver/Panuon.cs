@@ -1,11 +1,12 @@
 /*
  * Stand-in for the Panuon.UI.Silver control library, which the package registry does not serve:
  * MessageBoxX over WPF's MessageBox (its look settings are kept but not drawn), the colour and
- * brush helpers, and the tab-removed event that a tab control raises for a closed tab.
+ * brush helpers, and the tab-removed event that a tab raises when its close button (RemoveCommand) is pressed.
  */
 using Panuon.UI.Silver.Core;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Media;
 
 namespace Panuon.UI.Silver
@@ -42,6 +43,17 @@ namespace Panuon.UI.Silver
     {
         public static readonly RoutedEvent RemovedEvent = EventManager.RegisterRoutedEvent(
             "Removed", RoutingStrategy.Bubble, typeof(TabItemRemovedEventHandler), typeof(TabControlHelper));
+
+        /// <summary>
+        /// The command of a close button inside a tab: the tab raises RemovedEvent with itself.
+        /// </summary>
+        public static readonly RoutedCommand RemoveCommand = new RoutedCommand();
+
+        static TabControlHelper()
+        {
+            CommandManager.RegisterClassCommandBinding(typeof(TabItem), new CommandBinding(RemoveCommand,
+                (s, e) => ((TabItem)s).RaiseEvent(new TabItemRemovedEventArgs(RemovedEvent, (TabItem)s))));
+        }
 
         public static void AddRemovedHandler(DependencyObject d, TabItemRemovedEventHandler handler)
         {

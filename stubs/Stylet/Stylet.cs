@@ -92,7 +92,7 @@ namespace Stylet
 
     public static class Execute
     {
-        public static Dispatcher Dispatcher { get; set; }
+        internal static Dispatcher Dispatcher { get; set; }
 
         public static void OnUIThreadSync(Action action)
         {
@@ -103,8 +103,20 @@ namespace Stylet
         }
     }
 
+    /// <summary>
+    /// Makes its changes on the UI thread, so a collection bound to a view may be changed from any thread.
+    /// </summary>
     public class BindableCollection<T> : ObservableCollection<T>
     {
+        protected override void InsertItem(int index, T item) => Execute.OnUIThreadSync(() => base.InsertItem(index, item));
+
+        protected override void RemoveItem(int index) => Execute.OnUIThreadSync(() => base.RemoveItem(index));
+
+        protected override void SetItem(int index, T item) => Execute.OnUIThreadSync(() => base.SetItem(index, item));
+
+        protected override void MoveItem(int oldIndex, int newIndex) => Execute.OnUIThreadSync(() => base.MoveItem(oldIndex, newIndex));
+
+        protected override void ClearItems() => Execute.OnUIThreadSync(() => base.ClearItems());
     }
 
     public abstract class Bootstrapper<TRootViewModel> where TRootViewModel : class

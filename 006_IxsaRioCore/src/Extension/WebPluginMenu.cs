@@ -50,8 +50,12 @@ namespace IxsaRio.Core.Extension
         {
         }
 
+        /// <summary>
+        /// 标签页已关闭：放开其浏览器，再次打开时新建
+        /// </summary>
         public void Closed()
         {
+            _content = null;
         }
     }
 }

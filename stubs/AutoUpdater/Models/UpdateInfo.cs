@@ -10,9 +10,6 @@ namespace AutoUpdater.Models
         [JsonProperty("version")]
         public string Version { get; set; }
 
-        [JsonProperty("url")]
-        public string Url { get; set; }
-
         [JsonProperty("notes")]
         public string Notes { get; set; }
     }

@@ -1,13 +1,14 @@
 /*
  * Stand-in for the maker's AutoUpdater library: asks the update server (ApiRouter.ServerEndpoint)
  * for the latest version of the app (GET latest?appKey=) and reports a user's version (POST report).
- * CheckUpdate gives the update when it is newer than the running version, else null (also when the
- * server does not answer); it downloads and installs nothing.
+ * CheckUpdate gives the update when it is newer than the running version and tells the user of it in a
+ * plain message box, else null (also when the server does not answer); it downloads and installs nothing.
  */
 using System;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using System.Windows;
 using AutoUpdater.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -23,14 +24,12 @@ namespace AutoUpdater.Services
         private string _appName;
         private string _appKey;
         private string _updateKey;
-        private UpdateConfig _config;
 
         public void Initialize(string appName, string appKey, string updateKey, UpdateConfig config)
         {
             _appName = appName;
             _appKey = appKey;
             _updateKey = updateKey;
-            _config = config;
         }
 
         public async Task Reported(string userName, string version)
@@ -53,7 +52,10 @@ namespace AutoUpdater.Services
                 var latest = reply["data"]?.ToObject<UpdateInfo>();
                 if (latest == null || !System.Version.TryParse(latest.Version, out var latestVersion))
                     return null;
-                return System.Version.TryParse(version, out var running) && latestVersion <= running ? null : latest;
+                if (System.Version.TryParse(version, out var running) && latestVersion <= running)
+                    return null;
+                MessageBox.Show($"{_appName} {latest.Version}\n\n{latest.Notes}", _appName);
+                return latest;
             }
             catch (Exception ex) when (ex is HttpRequestException || ex is TaskCanceledException || ex is JsonException)
             {
