@@ -1,8 +1,7 @@
 /*
  * Stylet bootstrapper whose root view model is the login window. Before the standard IoC setup
  * runs, it adds the assembly of every bridge view model type so StyletIoC scans it, then adds any
- * modules the module manager returns. Options, network settings and add-ins start before the
- * container is built; the container then backs IoC.
+ * modules the module manager returns.
  */
 using IxsaRio.Core.Extension;
 using IxsaRio.Core.ViewModel;

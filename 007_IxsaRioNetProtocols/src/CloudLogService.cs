@@ -5,7 +5,6 @@ using IxsaRio.Basic;
 using IxsaRio.Net.Interface;
 using IxsaRio.Net.Response;
 using IxsaRio.Net.Routes;
-using IxsaRio.Net.Service;
 using RestSharp;
 
 namespace IxsaRio.Net
@@ -23,7 +22,7 @@ namespace IxsaRio.Net
             };
             Task.Run(async () =>
             {
-                var response = await (IoC.Get<IServiceExecute>() ?? new ServiceExecute()).ExecuteAsyncTry<BaseResponse>(request);
+                var response = await IoC.Get<IServiceExecute>().ExecuteAsyncTry<BaseResponse>(request);
                 if (response?.Code != 200)
                     LogUtil.WriteErrorLog($"云日志上传失败 {type} {message}: {response?.Message}");
             });

@@ -19,29 +19,26 @@ namespace StyletIoC
     public interface IContainer
     {
         T Get<T>();
-        object Get(Type type);
     }
 
-    public interface IInScopeOrWithKeyOrAsWeakBinding
+    public interface IInSingletonScopeBinding
     {
         void InSingletonScope();
     }
 
     public interface IBindTo
     {
-        IInScopeOrWithKeyOrAsWeakBinding To<TImplementation>();
+        IInSingletonScopeBinding To<TImplementation>();
         void ToInstance(object instance);
     }
 
     public interface IStyletIoCBuilder
     {
         List<Assembly> Assemblies { get; }
-        IBindTo Bind<TService>();
         void AddModule(StyletIoCModule module);
-        IContainer BuildContainer();
     }
 
-    internal class Binding : IBindTo, IInScopeOrWithKeyOrAsWeakBinding
+    internal class Binding : IBindTo, IInSingletonScopeBinding
     {
         public Type Service;
         public Type Implementation;
@@ -49,7 +46,7 @@ namespace StyletIoC
         public bool HasInstance;
         public object Instance;
 
-        public IInScopeOrWithKeyOrAsWeakBinding To<TImplementation>()
+        public IInSingletonScopeBinding To<TImplementation>()
         {
             Implementation = typeof(TImplementation);
             return this;
@@ -131,7 +128,7 @@ namespace StyletIoC
             return (T)Get(typeof(T));
         }
 
-        public object Get(Type type)
+        private object Get(Type type)
         {
             if (_bindings.TryGetValue(type, out var binding))
             {

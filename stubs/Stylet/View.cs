@@ -57,7 +57,7 @@ namespace Stylet
 
     /// <summary>
     /// {s:Action MethodName}: on a command property it gives a command whose parameter is handed to
-    /// a one-parameter method; on an event it calls the method with (), (e) or (sender, e).
+    /// a one-parameter method; on an event it calls the method with () or (sender, e).
     /// </summary>
     public class ActionExtension : MarkupExtension
     {
@@ -66,7 +66,7 @@ namespace Stylet
             Method = method;
         }
 
-        public string Method { get; set; }
+        public string Method { get; }
 
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
@@ -101,7 +101,7 @@ namespace Stylet
             var count = method.GetParameters().Length;
             var arguments = e == null
                 ? new[] { parameter }.Take(count).ToArray()
-                : count == 2 ? new[] { sender, e } : new object[] { e }.Take(count).ToArray();
+                : count == 2 ? new[] { sender, e } : new object[0];
             method.Invoke(owner, arguments);
         }
 

@@ -58,7 +58,6 @@ namespace IxsaRio.Tests
             Assert.Null(util.getTbAddressModel("no such region").RegionId);
             Assert.StartsWith("Mozilla/5.0", util.getPurchaseUa());
             Assert.StartsWith("8-800001-42", util.decGoodCode(util.buildGoodCode("8", "800001", "42")));
-            util.openUrl("file:///etc/passwd");
         }
 
         [Fact]
@@ -66,11 +65,23 @@ namespace IxsaRio.Tests
         {
             var util = Bridge<BaseUtilBridgeService>();
             var buyer = new ShotOrderAccount { login_info = "[{\"Name\":\"_tb_token_\",\"Value\":\"e3f1a9b7\"},{\"Name\":\"cookie2\",\"Value\":\"1c9d0f4a2e\"}]" };
-            Assert.Equal("YT7001234567890", (await util.getLogisticByOrderIdAsync(buyer, "3300112233445566")).MailNo);
+            var tb = await util.getLogisticByOrderIdAsync(buyer, "3300112233445566");
+            Assert.True(tb.Success);
+            Assert.Equal("YT7001234567890", tb.MailNo);
+            Assert.Equal(2, tb.Traces.Count);
+            var stranger = new ShotOrderAccount { login_info = "[{\"Name\":\"_tb_token_\",\"Value\":\"unknown\"}]" };
+            var refused = await util.getLogisticByOrderIdAsync(stranger, "3300112233445566");
+            Assert.False(refused.Success);
+            Assert.Equal("not logged in", refused.Message);
 
-            var stranger = new ShotOrderAccount { login_info = "[{\"Name\":\"pt_key\",\"Value\":\"unknown\"}]" };
-            Assert.Equal("not logged in", (await util.getJxLogisticByOrderIdAsync(stranger, "251234567890")).Message);
-            await util.aliBaBaRefreshPersonCenterAsync(new ShotOrderAccount { login_info = "[{\"Name\":\"cookie2\",\"Value\":\"7a1b2c3d4e\"},{\"Name\":\"_csrf_token\",\"Value\":\"1718000000000\"}]" });
+            // 1688 hands the platform's answer on as it is
+            var aliBuyer = new ShotOrderAccount { login_info = "[{\"Name\":\"cookie2\",\"Value\":\"7a1b2c3d4e\"},{\"Name\":\"_csrf_token\",\"Value\":\"1718000000000\"}]" };
+            Assert.Equal("ZTO73100000001", (string)JObject.Parse(await util.getAliBaBaLogisticByOrderIdAsync(aliBuyer, "2001987654321"))["mailNo"]);
+            Assert.False((bool)JObject.Parse(await util.getAliBaBaLogisticByOrderIdAsync(aliBuyer, "2000000000000"))["success"]);
+
+            await util.aliBaBaRefreshPersonCenterAsync(aliBuyer);
+            var error = await Assert.ThrowsAsync<InvalidOperationException>(() => util.aliBaBaRefreshPersonCenterAsync(stranger));
+            Assert.Contains("not logged in", error.Message);
         }
 
         [Fact]

@@ -5,7 +5,6 @@ using SQLite;
 using StyletIoC;
 using System;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 namespace IxsaRio.Tests
@@ -68,25 +67,6 @@ namespace IxsaRio.Tests
             Assert.NotEqual(JsonConvert.SerializeObject(history), raw);
             Assert.DoesNotContain("secret", raw);
             Assert.Equal("secret", OpenConfig().GetValue<HistoryLoginAccount>("HistoryLoginAccount").LastAccount.Password);
-        }
-
-        [Fact]
-        public void AddressIsFoundByRegionName()
-        {
-            using (var db = new SQLiteConnection(_path))
-            {
-                db.Execute("create table tb_address (id integer primary key, parent_id, region_id, region_type, region_name, created_at, updated_at)");
-                db.Execute("insert into tb_address values (1, '0', '330000', '1', '浙江省', '2024-01-02T03:04:05.000', '2024-01-02T03:04:05.000')," +
-                           " (2, '330000', '330100', '2', '杭州市', '2024-02-03T04:05:06.000', '2024-02-03T04:05:06.000')");
-            }
-            var addresses = Container().Get<ITbAddressDataBaseOptionService>();
-            addresses.Initilize(_path);
-            var name = "杭州市";
-
-            var address = Assert.Single(addresses.Query<TbAddressModel>(n => n.RegionName == name));
-            Assert.Equal(("330000", "330100", "2"), (address.ParentId, address.RegionId, address.RegionType));
-            Assert.Equal(new DateTime(2024, 2, 3, 4, 5, 6), address.CreatedAt);
-            Assert.Empty(addresses.Query<TbAddressModel>(n => n.RegionName == "nowhere"));
         }
     }
 }

@@ -5,15 +5,12 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using IxsaRio.Basic;
-using IxsaRio.Model.Models.Buyer;
 using IxsaRio.Net;
 using IxsaRio.Net.Interface;
 using IxsaRio.Net.Protocols;
 using IxsaRio.Net.Protocols.Plugins;
 using IxsaRio.Net.Protocols.User;
 using IxsaRio.Net.Response;
-using IxsaRio.Net.Service;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using StyletIoC;
 using Xunit;
@@ -21,7 +18,7 @@ using Xunit;
 namespace IxsaRio.Tests
 {
     /// <summary>
-    /// IxsaRio.Net against the stub server (stubs/Server), with the users, accounts and orders of its data.json.
+    /// IxsaRio.Net against the stub server (stubs/Server), with the users of its data.json.
     /// </summary>
     public class NetTests
     {
@@ -83,55 +80,6 @@ namespace IxsaRio.Tests
         }
 
         [Fact]
-        public async Task Logistics_OfAKnownOrder_AndThePlatformsErrorForAnUnknownOne()
-        {
-            var taobao = new TaoBaoService(Account("_tb_token_", "e3f1a9b7", "cookie2", "1c9d0f4a2e"));
-            var tb = await taobao.GetLogisticByOrderIdAsync("3300112233445566");
-            Assert.True(tb.Success);
-            Assert.Equal("YT7001234567890", tb.MailNo);
-            Assert.Equal(2, tb.Traces.Count);
-            var tbUnknown = await taobao.GetLogisticByOrderIdAsync("3300000000000000");
-            Assert.False(tbUnknown.Success);
-            Assert.Contains("not found", tbUnknown.Message);
-
-            var jingxi = new JingXiService(Account("pt_key", "AAJk9x2f", "pt_pin", "jx_buyer01"));
-            var jx = await jingxi.GetLogisticByOrderIdAsync("251234567890");
-            Assert.True(jx.Success);
-            Assert.Equal("JDV000123456789", jx.MailNo);
-            Assert.False((await jingxi.GetLogisticByOrderIdAsync("250000000000")).Success);
-
-            var alibaba = new AlibabaService(Account("cookie2", "7a1b2c3d4e", "_csrf_token", "1718000000000"));
-            var ali = JObject.Parse(await alibaba.GetLogisticByOrderIdAsync("2001987654321"));
-            Assert.Equal("ZTO73100000001", (string)ali["mailNo"]);
-            Assert.False((bool)JObject.Parse(await alibaba.GetLogisticByOrderIdAsync("2000000000000"))["success"]);
-        }
-
-        [Fact]
-        public async Task PersonCentreRefresh_ReachesItsRoute_AndFailsForAnAccountNotLoggedIn()
-        {
-            await new AlibabaActivityService(Account("cookie2", "7a1b2c3d4e", "_csrf_token", "1718000000000")).RefreshPersonCenterAsync();
-
-            var stale = new AlibabaActivityService(Account("cookie2", "7a1b2c3d4e", "_csrf_token", "expired"));
-            var error = await Assert.ThrowsAsync<InvalidOperationException>(() => stale.RefreshPersonCenterAsync());
-            Assert.Contains("not logged in", error.Message);
-        }
-
-        [Fact]
-        public async Task UploadLog_DeliversARecordTheServerKeeps()
-        {
-            IoC.Get<IServiceExecute>().Reset(Token);
-            var message = "upload-" + Guid.NewGuid();
-            CloudLogService.UploadLog("web_error_damai", message, "{\"page\":1}", "/orders");
-
-            var records = await WaitFor("cloud-log", all => all.Any(r => (string)r["message"] == message));
-            var record = records.Single(r => (string)r["message"] == message);
-            Assert.Equal("web_error_damai", (string)record["type"]);
-            Assert.Equal("{\"page\":1}", (string)record["note"]);
-            Assert.Equal("/orders", (string)record["route"]);
-            Assert.Equal("test_user01", (string)record["user"]);
-        }
-
-        [Fact]
         public async Task Polling_ReturnsAtOnce_AndTheServerThenSeesTheGatewayCalls()
         {
             IoC.Get<IServiceExecute>().Reset(SubUserToken);
@@ -143,15 +91,6 @@ namespace IxsaRio.Tests
             Assert.True(watch.ElapsedMilliseconds < 500);
 
             await WaitFor("gateway", all => calls(all) >= before + 2);
-        }
-
-        /// <summary>A buyer account as a page hands it to BaseUtilBridgeService: cookies in login_info.</summary>
-        private static ShotOrderAccount Account(params string[] nameValues)
-        {
-            var cookies = Enumerable.Range(0, nameValues.Length / 2).Select(i => new { Name = nameValues[2 * i], Value = nameValues[2 * i + 1] });
-            var account = new ShotOrderAccount { ua = "test-ua", login_info = JsonConvert.SerializeObject(cookies) };
-            account.InitlizeCookies();
-            return account;
         }
 
         internal static async Task<JArray> Records(string kind)

@@ -16,7 +16,7 @@ namespace IxsaRio.Basic.Extensions
         /// </summary>
         protected void Initialize()
         {
-            Addins = AddinManager.IsInitialized ? AddinManager.GetExtensionObjects<T>().ToList() : new List<T>();
+            Addins = AddinManager.GetExtensionObjects<T>().ToList();
         }
     }
 }
