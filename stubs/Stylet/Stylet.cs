@@ -99,7 +99,7 @@ namespace Stylet
             if (Dispatcher == null || Dispatcher.CheckAccess())
                 action();
             else
-                Dispatcher.Invoke(action);
+                Dispatcher.Invoke((Delegate)action);
         }
     }
 
