@@ -3,6 +3,7 @@ using IxsaRio.Basic.Extensions.JSBridgeExtension;
 using IxsaRio.CommonModule.Extension;
 using IxsaRio.Core.Extension;
 using IxsaRio.Core.JsBridgeServices;
+using IxsaRio.Core.ViewModel;
 using IxsaRio.IpcService;
 using IxsaRio.IpcService.Interfaces;
 using IxsaRio.Model.DBModels;
@@ -11,6 +12,8 @@ using IxsaRio.Net.Interface;
 using Infrastructure.Services.OpenService.Interface;
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using Xunit;
 
 namespace IxsaRio.Tests
@@ -61,6 +64,24 @@ namespace IxsaRio.Tests
 
             Assert.True(db.Delete(stored));
             Assert.Empty(db.Query<NoUploadShotOrderInfo>(o => o.Id == stored.Id));
+        }
+
+        [Fact]
+        public void LoginSavesTheAccountsPasswordOnlyWhenAskedToRememberIt()
+        {
+            // The view model's constructor reads IAppConfigService, which does not load under Mono.
+            var config = ProgramStart.Container.Get<IGlobalConfigService>();
+            config.Initialize(Basic.Option.ConfigPath);
+            foreach (var remember in new[] { true, false })
+            {
+                var login = (LoginWindowViewModel)FormatterServices.GetUninitializedObject(typeof(LoginWindowViewModel));
+                login.AccountInfo = new HistoryLoginAccount();
+                login.UserName = "test_user01";
+                login.Password = "Passw0rd!23";
+                login.IsRemember = remember;
+                typeof(LoginWindowViewModel).GetMethod("SaveUserInfo", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, null);
+                Assert.Equal(remember ? "Passw0rd!23" : null, config.GetValue<HistoryLoginAccount>("HistoryAccount").LastAccount.Password);
+            }
         }
 
         [Fact]

@@ -3,8 +3,8 @@
  * from the app configuration service, hands the tab control to ViewContentManagerService so other
  * views can open tabs in it, and makes this window the application's main window. The maximize and
  * restore buttons are swapped so that only the one that applies is visible, both on size change
- * and after the commands run. Closing first broadcasts an application-close IPC message, then asks
- * the user whether to exit or keep running minimized and hidden from the taskbar.
+ * and after the commands run. Closing asks the user whether to exit, which first broadcasts an
+ * application-close IPC message, or to keep running minimized and hidden from the taskbar.
  */
 using IxsaRio.Basic;
 using IxsaRio.Basic.Extensions;
@@ -93,14 +93,12 @@ namespace IxsaRio.Core.View
 
         private void CommandBinding_Executed_Close(object sender, ExecutedRoutedEventArgs e)
         {
-            IpcMainService ipc = IoC.Get<IpcMainService>();
-            // The close message goes out before the user answers, so listeners receive it even
-            // when the user chooses to keep the program running.
-            ipc?.Send(new IpcMessage() { name = "application-close", isGlobal = true });
-
             var result = MessageBoxX.Show("您点击了退出，是否直接退出程序?", "提示", owner: null, MessageBoxButton.YesNo, new MessageBoxXConfigurations() { ButtonBrush = configService.PrimaryColor.ToColor().ToBrush() });
             if (result == MessageBoxResult.Yes)
             {
+                // The close message goes out only when the user chooses to exit.
+                IpcMainService ipc = IoC.Get<IpcMainService>();
+                ipc?.Send(new IpcMessage() { name = "application-close", isGlobal = true });
                 SystemCommands.CloseWindow(this);
             }
             else

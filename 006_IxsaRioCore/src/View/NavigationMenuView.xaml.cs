@@ -129,7 +129,8 @@ namespace IxsaRio.Core.View
         }
         /// <summary>
         /// Width 200 shows the full menu; 68 leaves a narrow strip with the other toggle button.
-        /// Every change is broadcast as menu-expand-message carrying { isExpand }.
+        /// Every change is broadcast as menu-expand-message carrying { isExpand }, once load has set
+        /// the IPC service.
         /// </summary>
         private void ExpendMenu(bool isExpand)
         {
@@ -147,7 +148,7 @@ namespace IxsaRio.Core.View
                 ExpendButton.Visibility = Visibility.Collapsed;
                 UnExpendButton.Visibility = Visibility.Visible;
             }
-            _ipcService.Send(new IpcMessage() { name = "menu-expand-message",args = new { isExpand } });
+            _ipcService?.Send(new IpcMessage() { name = "menu-expand-message",args = new { isExpand } });
         }
         #endregion
 

@@ -337,7 +337,7 @@ namespace IxsaRio.Core.ViewModel
             {
                 IsReadUserProtocol = true,
                 IsRemember = IsRemember,
-                Password = Password,
+                Password = IsRemember ? Password : null,
                 UserName = UserName
             };
 

@@ -7,6 +7,7 @@ using IxsaRio.Model.Services;
 using Panuon.UI.Silver;
 using Stylet;
 using System.Diagnostics;
+using System.Net;
 using System.Windows;
 
 namespace IxsaRio.Core.ViewModel
@@ -61,7 +62,7 @@ namespace IxsaRio.Core.ViewModel
         public void CustomerCommand()
         {
             string url = "https://tb.53kf.com/code/client/YOUR_53KF_CLIENT_ID/2?" +
-                $"u_cust_id={UserInfo.muid}100" + $"&u_cust_name={UserInfo.userName}" + "&custom_channel=damai";
+                $"u_cust_id={UserInfo.muid}100" + $"&u_cust_name={WebUtility.UrlEncode(UserInfo.userName)}" + "&custom_channel=damai";
             Process.Start(url);
         }
 		
