@@ -40,6 +40,7 @@ namespace IxsaRio.Tests
         {
             var config = OpenConfig();
             config.Add("Version", new VersionConfig { Value = "1" });
+            config.Add("Version", new VersionConfig { Value = "0" });
             config.Update("Version", new VersionConfig { Value = "2" });
             config.Update("Setting", new SettingConfig { Value = "on" });
             config.Add("Gone", new SettingConfig { Value = "x" });

@@ -63,6 +63,7 @@ namespace IxsaRio.Model.Services
                 value = SafeUtil.AesEncrypt(value);
             }
             this.configDic[name] = value;
+            this.dbContext.Deleteable<ConfigModel>().Where(b => b.Name == name).ExecuteCommand();
             this.dbContext.Insertable(new ConfigModel() { Name = name, Value = value }).ExecuteCommand();
         }
 
