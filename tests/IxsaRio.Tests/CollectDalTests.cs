@@ -147,6 +147,9 @@ namespace IxsaRio.Tests
             var provinces = new PddAddressesSqLiteHelper().GetRegionTypeList("1");
             Assert.Equal(new[] { "Zhejiang", "Jiangsu" }, provinces.Select(a => a.RegionName));
             Assert.Equal(new DateTime(2024, 1, 2), provinces[0].CreateAt);
+
+            Table("Other", "PDDAddresses", "Id integer primary key, ParentId, RegionId, RegionType, RegionName, CreateAt, UpdateAt", "(1, '0', '44', '1', 'Guangdong', 0, 0)");
+            Assert.Equal(new[] { "Guangdong" }, new PddAddressesSqLiteHelper("Other").GetRegionTypeList("1").Select(a => a.RegionName));
         }
 
         [Fact]

@@ -43,16 +43,16 @@ namespace CollectDAL.Akavache
             {
                 if (String.IsNullOrEmpty(cacheKey))
                 {
-                    await Task.Run(() =>
+                    await Task.Run(async () =>
                     {
-                        return BlobCache.LocalMachine.InvalidateAll();
+                        return await BlobCache.LocalMachine.InvalidateAll();
                     });
                 }
                 else
                 {
-                    await Task.Run(() =>
+                    await Task.Run(async () =>
                     {
-                        return BlobCache.LocalMachine.InvalidateObject<string>(cacheKey);
+                        return await BlobCache.LocalMachine.InvalidateObject<string>(cacheKey);
                     });
                 }
             }

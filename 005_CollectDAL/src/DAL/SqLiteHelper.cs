@@ -101,7 +101,8 @@ namespace CollectDAL.DAL
                 throw new ArgumentException("dbPath不能为空");
             }
 
-            return Data ?? (Data = new SqLiteHelper(dbPath));
+            // Cached for the last file asked for; another file name opens that file instead.
+            return Data != null && Data.DatabasePath == System.IO.Path.Combine(Path, "db", dbPath + ".db") ? Data : (Data = new SqLiteHelper(dbPath));
         }
 
 
