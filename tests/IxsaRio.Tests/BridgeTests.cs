@@ -130,9 +130,9 @@ namespace IxsaRio.Tests
             Assert.Equal(404, (int)JObject.Parse(await collect.QueryDetailById(4, "710001"))["Code"]);
             Assert.Equal("jx-711", (string)JObject.Parse(await collect.QueryMixDetailById(10, "710001"))["Data"]["Mall"]["MallId"]);
 
-            var called = JObject.Parse(collect.callFunction("GetGoodsGoodsDataById", "14", "900001"));
-            Assert.Equal("Phone Holder Stand", (string)called["Result"]["Data"]["Title"]);
-            Assert.Equal(201, (int)JObject.Parse(collect.callFunction("NoSuchMethod"))["Code"]);
+            var called = JObject.Parse(await collect.callFunction("GetGoodsGoodsDataById", "14", "900001"));
+            Assert.Equal("Phone Holder Stand", (string)called["Data"]["Title"]);
+            Assert.Equal(201, (int)JObject.Parse(await collect.callFunction("NoSuchMethod"))["Code"]);
             Assert.Equal("ali-801", (await collect.getMallByLink("https://shop-801.1688.example.com/page/index.htm")).MallId);
         }
 

@@ -83,7 +83,7 @@ namespace IxsaRio.CommonModule.Extension
             }
         }
 
-        public string callFunction(string functionName, params string[] args)
+        public async Task<string> callFunction(string functionName, params string[] args)
         {
             try
             {
@@ -111,6 +111,11 @@ namespace IxsaRio.CommonModule.Extension
 
                 var instance = new CollectCommonService();
                 var result = method.Invoke(instance, paramsArr);
+                if (result is Task task)
+                {
+                    await task;
+                    result = task.GetType().GetProperty("Result")?.GetValue(task);
+                }
                 return result.ToJson();
             }
             catch (Exception e)
