@@ -174,8 +174,7 @@ namespace IxsaRio.Core.JsBridgeServices
         {
             var r = new Random();
             var mallAccount = muid + r.Next(1,99);
-            var str = SafeUtil.DesEncrypt(platformId + "-" + oriGoodsId + "-" + mallAccount);
-            return str;
+            return SafeUtil.DesEncrypt(platformId + "-" + oriGoodsId + "-" + mallAccount);
         }
 
         public string decGoodCode(string encryptStr)

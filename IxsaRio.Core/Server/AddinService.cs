@@ -25,8 +25,8 @@ namespace IxsaRio.Core.Server
 
         public static void AddAddinPath(string path)
         {
-            AddinManager.Registry.GenerateAddinScanDataFiles((IProgressStatus)new AddinMonitor(true), path, true);
-            AddinManager.Registry.Update((IProgressStatus)new AddinMonitor(true));
+            AddinManager.Registry.GenerateAddinScanDataFiles(new AddinMonitor(true), path, true);
+            AddinManager.Registry.Update(new AddinMonitor(true));
         }
 
         private static void AddinManager_AddinUnloaded(object sender, AddinEventArgs args)

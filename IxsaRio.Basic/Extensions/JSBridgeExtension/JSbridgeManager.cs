@@ -1,4 +1,3 @@
-using IxsaRio.Basic.Extensions.JSBridgeExtension;
 using Mono.Addins;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,7 +44,7 @@ namespace IxsaRio.Basic.Extensions.JSBridgeExtension
                 {
                     if(item is T t)
                     {
-                        return t as T;
+                        return t;
                     }
                 }
             }
