@@ -46,7 +46,7 @@ namespace IxsaRio.Core.ViewModel
         {
             //初始化工具栏
             ToolView = new ToolBarViewModel(windowManager);
-            CurrentVersion = "1.0.34.9";
+            CurrentVersion = Basic.Option.Version;
             //是否登录并初始化、比如工具页监听控制等只能登录后才初始化、
             Basic.Option.IsLoginAndInitialize = true;
         }
