@@ -1,6 +1,6 @@
 /*
  * Stylet bootstrapper whose root view model is the login window. Before the standard IoC setup
- * runs, it adds the assembly of every bridge view model type so StyletIoC scans it, then adds any
+ * runs, it adds the assembly of every add-in view model type so StyletIoC scans it, then adds any
  * modules the module manager returns.
  */
 using IxsaRio.Core.Extension;
@@ -20,7 +20,7 @@ namespace IxsaRio.Core
 
         protected override void ConfigureIoC(IStyletIoCBuilder builder)
         {
-            foreach (IViewModel item in ViewModelManager.Instance.GetBridgeServices())
+            foreach (IViewModel item in ViewModelManager.Instance.GetViewModels())
             {
                 builder.Assemblies.Add(Assembly.GetAssembly(item.Type));
             }

@@ -21,7 +21,7 @@ namespace IxsaRio.Core.Extension
             Initialize();
         }
 
-        public List<IViewModel> GetBridgeServices()
+        public List<IViewModel> GetViewModels()
         {
             return Addins.ToList();
         }

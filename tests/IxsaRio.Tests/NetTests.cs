@@ -70,7 +70,7 @@ namespace IxsaRio.Tests
         {
             var execute = IoC.Get<IServiceExecute>();
             execute.Reset(Token);
-            var info = await execute.ExecuteAsyncTry<UserInfoResponse>(new UserInfoServer());
+            var info = await execute.ExecuteAsyncTry<UserInfoResponse>(new UserInfoService());
             Assert.Equal(200, info.Code);
             Assert.Equal("test_user01", info.UserLoginConfigResp.UserName);
             Assert.Equal(10001, info.UserLoginConfigResp.Muid);

@@ -10,7 +10,7 @@ using RestSharp;
 
 namespace IxsaRio.Net.Protocols
 {
-    public class UserInfoServer : BaseRequest
+    public class UserInfoService : BaseRequest
     {
         /// <summary>
         /// 实现自定义Data字段解析
